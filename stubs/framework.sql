@@ -1,0 +1,115 @@
+-- Stand-in for the platform's tables, with the rows that screen UID02808A needs in them.
+CREATE TABLE ZZCAPTION (UID_CODE TEXT NOT NULL, LABEL_ID TEXT NOT NULL, CAPTION TEXT NOT NULL, PRIMARY KEY (UID_CODE, LABEL_ID));
+CREATE TABLE ZZSETTING (LOGON_ID TEXT NOT NULL, SETTING_CODE TEXT NOT NULL, SETTING_VALUE TEXT NOT NULL, PRIMARY KEY (LOGON_ID, SETTING_CODE));
+CREATE TABLE ZZDEFAULT (UID_CODE TEXT NOT NULL, COLUMN_NAME TEXT NOT NULL, DEFAULT_VALUE TEXT NOT NULL, PRIMARY KEY (UID_CODE, COLUMN_NAME));
+CREATE TABLE ZZDOCSRIGHT (UID_CODE TEXT NOT NULL, LOGON_ID TEXT NOT NULL, RIGHT_CODE TEXT NOT NULL, PRIMARY KEY (UID_CODE, LOGON_ID, RIGHT_CODE));
+CREATE TABLE ZZDATARIGHT (LOGON_ID TEXT NOT NULL, TABLE_NAME TEXT NOT NULL,
+    SECURITY_CODE1 TEXT NOT NULL DEFAULT '', SECURITY_CODE2 TEXT NOT NULL DEFAULT '', SECURITY_CODE3 TEXT NOT NULL DEFAULT '',
+    SECURITY_CODE4 TEXT NOT NULL DEFAULT '', SECURITY_CODE5 TEXT NOT NULL DEFAULT '', SECURITY_CODE6 TEXT NOT NULL DEFAULT '',
+    SECURITY_RIGHT INTEGER NOT NULL DEFAULT 0, PRIMARY KEY (LOGON_ID, TABLE_NAME));
+CREATE TABLE ZZSTATUS (STATUS_CLASS TEXT NOT NULL, STATUS_CODE TEXT NOT NULL, ATVT_CODE TEXT NOT NULL, PRIMARY KEY (STATUS_CLASS, STATUS_CODE, ATVT_CODE));
+CREATE TABLE ZZHDKEY (KEY_PREFIX TEXT NOT NULL, ODTP_CLASS_CODE TEXT NOT NULL, LAST_NO INTEGER NOT NULL, PRIMARY KEY (KEY_PREFIX, ODTP_CLASS_CODE));
+CREATE TABLE ZZUSQL (USQL_CODE TEXT NOT NULL PRIMARY KEY, SELECT_LIST TEXT NOT NULL, FROM_TEXT TEXT NOT NULL, ORDER_TEXT TEXT NOT NULL);
+CREATE TABLE ZZLIVE (LIVE_BLOCK TEXT NOT NULL PRIMARY KEY, LOGON_ID TEXT NOT NULL, LOGON_LANG TEXT NOT NULL);
+CREATE TABLE ZZBTNS (BTNS_CODE TEXT NOT NULL, BTN_CLASS_CODE TEXT NOT NULL, ORDINAL INTEGER NOT NULL, BTN_CODE TEXT NOT NULL,
+    LABEL_ID TEXT NOT NULL, EVENT_ARGS TEXT NOT NULL, EVENT_STATUS TEXT NOT NULL, VIEW_STATUS_CODE TEXT NOT NULL,
+    DATA_STATUS_CODE TEXT NOT NULL DEFAULT '', PRIMARY KEY (BTNS_CODE, BTN_CODE));
+CREATE TABLE ZZCDF (UID_CODE TEXT NOT NULL, CDF_CODE TEXT NOT NULL, CDF_TP_CODE TEXT NOT NULL, CDF_NAME01 TEXT NOT NULL,
+    LABEL_ID TEXT NOT NULL DEFAULT '', CDF_LENGTH INTEGER NOT NULL, DECIMAL_POINT INTEGER NOT NULL DEFAULT 0,
+    STATUS_CODE TEXT NOT NULL DEFAULT '', COLUMN_NULLABLE TEXT NOT NULL DEFAULT 'YES', ORDINAL INTEGER NOT NULL,
+    PRIMARY KEY (UID_CODE, CDF_CODE));
+
+INSERT INTO ZZCAPTION (UID_CODE, LABEL_ID, CAPTION) VALUES
+    ('UID02808A', 'lbl_ZZLOOKUP_ANY_COLUMN', 'Any column'),
+    ('UID02808A', 'lbl_PO_NO', 'PO number'),
+    ('UID02808A', 'lbl_ODTP_XREV', 'Revision'),
+    ('UID02808A', 'lbl_ODTP_STATUS', 'Document status'),
+    ('UID02808A', 'lbl_ODTP_CODE', 'Order type'),
+    ('UID02808A', 'lbl_COMP_CODE', 'Company'),
+    ('UID02808A', 'lbl_BUYER_CODE', 'Buyer'),
+    ('UID02808A', 'lbl_VEN_CODE', 'Vendor'),
+    ('UID02808A', 'lbl_VEN_NAME01', 'Vendor name'),
+    ('UID02808A', 'lbl_PO_PMT_CODE', 'Payment terms'),
+    ('UID02808A', 'lbl_PO_REQ_DATE', 'Required date'),
+    ('UID02808A', 'lbl_CCY_CODE', 'Currency'),
+    ('UID02808A', 'lbl_PTERM_CODE', 'Delivery terms'),
+    ('UID02808A', 'lbl_DELY_CODE', 'Delivery place'),
+    ('UID02808A', 'lbl_XCHG_RATE', 'Exchange rate'),
+    ('UID02808A', 'lbl_SVIA_CODE', 'Ship via'),
+    ('UID02808A', 'lbl_PORT_CODE', 'Port'),
+    ('UID02808A', 'lbl_DISC_FAT', 'Line discount'),
+    ('UID02808A', 'lbl_CTR_CODE', 'Cost centre'),
+    ('UID02808A', 'lbl_PO_PI_NO', 'Proforma invoice'),
+    ('UID02808A', 'lbl_PO_VAT_TAX', 'VAT amount'),
+    ('UID02808A', 'lbl_PO_ODTP_RMKS01', 'Remarks'),
+    ('UID02808A', 'lbl_USECURITY_CODE1', 'Security code 1'),
+    ('UID02808A', 'lbl_USECURITY_CODE2', 'Security code 2'),
+    ('UID02808A', 'lbl_USECURITY_CODE3', 'Security code 3'),
+    ('UID02808A', 'lbl_USECURITY_CODE4', 'Security code 4'),
+    ('UID02808A', 'lbl_USECURITY_CODE5', 'Security code 5'),
+    ('UID02808A', 'lbl_USECURITY_CODE6', 'Security code 6'),
+    ('UID02808A', 'lbl_USECURITY_RIGHT', 'Security right'),
+    ('UID02808A', 'lbl_USTAGE_CODE', 'Stage'),
+    ('UID02808A', 'lbl_UZADD_DATE', 'Added on'),
+    ('UID02808A', 'lbl_UZADD_USER', 'Added by'),
+    ('UID02808A', 'lbl_UZCHG_DATE', 'Changed on'),
+    ('UID02808A', 'lbl_UZCHG_USER', 'Changed by'),
+    ('UID02808A', 'lbl_UXDIR_CODE', 'Folder'),
+    ('UID02808A', 'lbl_XUID_CODE', 'Screen'),
+    ('UID02808A', 'lbl_CDF_URGENT', 'Urgent'),
+    ('', 'lbl_Date_Column_Title', 'yyyy/MM/dd'),
+    ('', 'DataMiss', 'Please fill in'),
+    ('', 'DataNotFd', 'Not found'),
+    ('', 'DataExist', 'Already exists'),
+    ('', 'DataEOF', 'This is the last order'),
+    ('', 'DataBOF', 'This is the first order'),
+    ('', 'DataBlank', 'There is no order'),
+    ('', 'NotAccessRight', 'You may not open this screen'),
+    ('', 'NotAddnewRight', 'You may not add orders'),
+    ('', 'NotUpdateRight', 'You may not change orders'),
+    ('', 'NotDeleteRight', 'You may not delete orders'),
+    ('', 'StatusDeny', 'The document status does not allow this'),
+    ('', 'btn_First', 'First'),
+    ('', 'btn_Prev', 'Previous'),
+    ('', 'btn_Next', 'Next'),
+    ('', 'btn_Last', 'Last'),
+    ('', 'btn_New', 'New'),
+    ('', 'btn_Edit', 'Edit'),
+    ('', 'btn_Delete', 'Delete'),
+    ('', 'btn_Save', 'Save'),
+    ('', 'btn_Cancel', 'Cancel'),
+    ('', 'btn_Search', 'Search'),
+    ('', 'btn_Reload', 'Reload order');
+
+INSERT INTO ZZSETTING (LOGON_ID, SETTING_CODE, SETTING_VALUE) VALUES ('', 'ZZLOOKUP_ANY_COLUMN', 'YES'), ('', 'ZZOrderByAsc', 'YES');
+INSERT INTO ZZDEFAULT (UID_CODE, COLUMN_NAME, DEFAULT_VALUE) VALUES ('UID02808A', 'ODTP_CODE', 'PO01'), ('UID02808A', 'CCY_CODE', 'USD');
+
+-- Sign-in is the host's: these live blocks stand for two signed-in users.
+INSERT INTO ZZLIVE (LIVE_BLOCK, LOGON_ID, LOGON_LANG) VALUES ('DEMO', 'ADMIN', 'EN'), ('VIEWONLY', 'VIEWER', 'EN');
+INSERT INTO ZZDOCSRIGHT (UID_CODE, LOGON_ID, RIGHT_CODE) VALUES
+    ('UID02808A', 'ADMIN', 'ACCESS'), ('UID02808A', 'ADMIN', 'ADDNEW'), ('UID02808A', 'ADMIN', 'UPDATE'),
+    ('UID02808A', 'ADMIN', 'DELETE'), ('UID02808A', 'ADMIN', 'SECURITY_CODE'), ('UID02808A', 'VIEWER', 'ACCESS');
+
+INSERT INTO ZZSTATUS (STATUS_CLASS, STATUS_CODE, ATVT_CODE) VALUES ('ODTP_CODE_HD', 'Draft', 'UPDATE'), ('ODTP_CODE_HD', 'Draft', 'DELETE');
+INSERT INTO ZZHDKEY (KEY_PREFIX, ODTP_CLASS_CODE, LAST_NO) VALUES ('THPO', 'PO', 0);
+
+INSERT INTO ZZUSQL (USQL_CODE, SELECT_LIST, FROM_TEXT, ORDER_TEXT) VALUES ('QID02808A',
+    'PORHDTM.PO_NO;PORHDTM.ODTP_STATUS;PORHDTM.ODTP_CODE;PORHDTM.COMP_CODE;PORHDTM.BUYER_CODE;PORHDTM.VEN_CODE;PORHDTM.PO_REQ_DATE;PORHDTM.CCY_CODE;PORHDTM.XCHG_RATE',
+    'PORHDTM', 'PORHDTM.PO_NO');
+
+INSERT INTO ZZBTNS (BTNS_CODE, BTN_CLASS_CODE, ORDINAL, BTN_CODE, LABEL_ID, EVENT_ARGS, EVENT_STATUS, VIEW_STATUS_CODE, DATA_STATUS_CODE) VALUES
+    ('OD_BASIC', 'BASIC', 10, 'FIRST', 'btn_First', 'FIRST', 'VIEW', 'VIEW', ''),
+    ('OD_BASIC', 'BASIC', 20, 'PREV', 'btn_Prev', 'PREV', 'VIEW', 'VIEW', ''),
+    ('OD_BASIC', 'BASIC', 30, 'NEXT', 'btn_Next', 'NEXT', 'VIEW', 'VIEW', ''),
+    ('OD_BASIC', 'BASIC', 40, 'LAST', 'btn_Last', 'LAST', 'VIEW', 'VIEW', ''),
+    ('OD_BASIC', 'BASIC', 50, 'NEW', 'btn_New', 'DEFAULT', 'ADDNEW', 'VIEW', ''),
+    ('OD_BASIC', 'BASIC', 60, 'EDIT', 'btn_Edit', 'RETRIEVE', 'UPDATE', 'VIEW', 'Verified'),
+    ('OD_BASIC', 'BASIC', 70, 'DELETE', 'btn_Delete', 'DELETE', 'VIEW', 'VIEW', 'Verified'),
+    ('OD_BASIC', 'BASIC', 80, 'SAVE_NEW', 'btn_Save', 'ADDNEW', 'VIEW', 'ADDNEW', ''),
+    ('OD_BASIC', 'BASIC', 81, 'SAVE_EDIT', 'btn_Save', 'UPDATE', 'VIEW', 'UPDATE', ''),
+    ('OD_BASIC', 'BASIC', 90, 'CANCEL', 'btn_Cancel', 'CANCEL', 'VIEW', 'ADDNEW,UPDATE', ''),
+    ('OD_BASIC', 'BASIC', 100, 'SEARCH', 'btn_Search', 'LOOKUP', 'VIEW', 'VIEW', ''),
+    ('UID02808A_FUNS', 'FUNS', 10, 'RELOAD', 'btn_Reload', 'USERDEF;RELOAD;PO_NO', 'VIEW', 'VIEW', 'Verified');
+
+INSERT INTO ZZCDF (UID_CODE, CDF_CODE, CDF_TP_CODE, CDF_NAME01, LABEL_ID, CDF_LENGTH, DECIMAL_POINT, STATUS_CODE, COLUMN_NULLABLE, ORDINAL) VALUES
+    ('UID02808A', 'URGENT', 'L', 'Urgent order', 'lbl_CDF_URGENT', 1, 0, 'ADDNEW,UPDATE', 'YES', 123000);
