@@ -881,9 +881,9 @@ namespace Ixlelin.UserPanel
             {
                 if (Vrow.getValue("CDF_TP_CODE")=="D"){            
                     objAComponent = new WebDateBox();
-                } else if (Vrow.getValue("CDF_CODE")=="L"){
+                } else if (Vrow.getValue("CDF_TP_CODE")=="L"){
                     objAComponent = new WebCheckBox();
-                } else if (Vrow.getValue("CDF_CODE")=="N"){
+                } else if (Vrow.getValue("CDF_TP_CODE")=="N"){
                     objAComponent = new WebFloatBox();        
                 }else{
                     objAComponent = new WebTextBox();
@@ -1060,8 +1060,8 @@ namespace Ixlelin.UserPanel
             	objdbToolbar.DATA_STATUS_CODE=_UID02808AEntity.DATA_STATUS_CODE;
             	objdbToolbar.ODTP_STATUS_CODE=objPORHDTM_ODTP_STATUS.Text;
               objdbToolbar.Process();
-              // Only the toolbar from dbToolbar is added to the window. The FUNS and PRINT buttons
-              // built below are processed but not added here.
+              // The toolbar from dbToolbar is added to the window further down. The FUNS and PRINT
+              // buttons built below are added when their sets are not empty.
               objWebBTNS=objdbToolbar.XWebBTNS;
             //::FUNS
 
@@ -1073,6 +1073,7 @@ namespace Ixlelin.UserPanel
             objZZBTNS.DATA_STATUS_CODE=_UID02808AEntity.DATA_STATUS_CODE;
             objZZBTNS.Process();
             if ( objZZBTNS.BTNS!=null) {
+                oWindow.AddToolBar(objZZBTNS.BTNS);
             }
 
 
@@ -1088,6 +1089,7 @@ namespace Ixlelin.UserPanel
             objZZBTNS2.DATA_STATUS_CODE=_UID02808AEntity.DATA_STATUS_CODE;
             objZZBTNS2.Process();
             if ( objZZBTNS2.BTNS!=null) {
+                oWindow.AddToolBar(objZZBTNS2.BTNS);
            }
 
 
