@@ -317,7 +317,7 @@ namespace Ixlelin.Framework.UI
     {
         private readonly List<string[]> _Filters = new List<string[]>();
         private ZZQLite _Query;
-        private List<string[]> _Rows = new List<string[]>();
+        private readonly List<string[]> _Rows = new List<string[]>();
         private readonly List<string> _Tokens = new List<string>();
         private bool _More;
 
@@ -353,18 +353,17 @@ namespace Ixlelin.Framework.UI
             foreach (string[] filter in _Filters) _Query.AddXWhereClause(filter[0], filter[1], filter[2]);
             _Query.Make();
 
+            List<AttributeMapping> columns = _Query.AttributeMappings;
+            List<int> keys = Enumerable.Range(0, columns.Count).Where(i => statement.Trans.Columns(columns[i].TableName)[columns[i].ColumnName] > 0).ToList();
             QueryRows rows = new QueryRows(statement.Trans) { CommandText = _Query.SQLStatement };
             rows.Open();
-            _Rows = new List<string[]>();
             for (int n = 0; !rows.EOF; n++, rows.MoveNext())
             {
                 if (n < (page - 1) * PageSize) continue;
                 if (_Rows.Count == PageSize) { _More = true; break; }
-                string[] row = _Query.AttributeMappings.Select((m, i) => rows[i]).ToArray();
+                string[] row = columns.Select((m, i) => rows[i]).ToArray();
                 _Rows.Add(row);
-                _Tokens.Add(string.Join("|", _Query.AttributeMappings.Select((m, i) => new { m, i })
-                    .Where(c => statement.Trans.Columns(c.m.TableName)[c.m.ColumnName] > 0)
-                    .Select(c => ZZGeneral.Base64Encoder(c.m.ColumnName + "=" + row[c.i]))));
+                _Tokens.Add(string.Join("|", keys.Select(i => ZZGeneral.Base64Encoder(columns[i].ColumnName + "=" + row[i]))));
             }
             rows.Close();
         }
