@@ -76,11 +76,11 @@ namespace Ixlelin.Framework.UI
 
     public class WebPanels
     {
-        internal readonly Dictionary<string, string> Values = new Dictionary<string, string>();
+        internal readonly Dictionary<string, object> Values = new Dictionary<string, object>();
 
         public string this[string cUID_CODE, string cKey]
         {
-            get { string value; return Values.TryGetValue(cUID_CODE + "." + cKey, out value) ? value : ""; }
+            get { object value; return Values.TryGetValue(cUID_CODE + "." + cKey, out value) ? value.ToString() : ""; }
             set { Values[cUID_CODE + "." + cKey] = value ?? ""; }
         }
 
@@ -89,9 +89,12 @@ namespace Ixlelin.Framework.UI
             return VContexts.Parse(this[cUID_CODE, cKey]);
         }
 
+        /// <summary>
+        /// Keeps the contexts themselves, so the page writes them as they are when it is rendered.
+        /// </summary>
         public void setValue(string cUID_CODE, string cKey, VContexts objValue)
         {
-            this[cUID_CODE, cKey] = objValue.ToString();
+            Values[cUID_CODE + "." + cKey] = objValue;
         }
     }
 
@@ -336,7 +339,9 @@ namespace Ixlelin.Framework.UI
 
         public void OnInit(HttpContext objHttpContext)
         {
-            VIEW_STATUS["Page"] = ZZGeneral.Field(objHttpContext, Name + ".Page") ?? "1";
+            // A page button wins; else the page that the screen's panel entry kept.
+            string kept = VContexts.Parse(ZZGeneral.Field(objHttpContext, "ZZPanels." + UID_CODE + ".view_status") ?? "")["Page"];
+            VIEW_STATUS["Page"] = ZZGeneral.Field(objHttpContext, Name + ".Page") ?? (kept == "" ? "1" : kept);
         }
 
         public void AddXWhereClause(string cMode, string cColumns, string cValue)
@@ -346,6 +351,8 @@ namespace Ixlelin.Framework.UI
 
         public void Process()
         {
+            // A search lists its rows from the first page.
+            if (ZZEventArgs == "LOOKUP") VIEW_STATUS["Page"] = "1";
             int page = Math.Max(1, VIEW_STATUS.getInteger("Page"));
             ZZSQLStatement statement = new ZZSQLStatement { Trans = Context, UID_CODE = UID_CODE, Restrict = page * PageSize + 1 };
             statement.Process(USQL_CODE);
@@ -441,7 +448,7 @@ namespace Ixlelin.Framework.UI
             foreach (string field in XStatus.Events) WindowsStatus[field] = "";
             WindowsStatus["IsPostBack"] = "1";
             string hidden = string.Concat(WindowsStatus.Values.Select(v => Hidden(v.Key, v.Value)))
-                + string.Concat(_Panels.Values.Select(v => Hidden("ZZPanels." + v.Key, v.Value)));
+                + string.Concat(_Panels.Values.Select(v => Hidden("ZZPanels." + v.Key, v.Value.ToString())));
 
             TextWriter w = objTextWriter;
             w.Write("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>" + Enc(UID_CODE) + "</title></head><body>");

@@ -85,6 +85,24 @@ namespace UID02808A.Tests
         }
 
         [Fact]
+        public void TheListKeepsItsPageWhenAButtonIsPressedAndASearchStartsOnTheFirst()
+        {
+            _Db.Exec("WITH RECURSIVE n(i) AS (SELECT 10 UNION ALL SELECT i + 1 FROM n WHERE i < 29)"
+                + " INSERT INTO PORHDTM (PO_NO, ODTP_STATUS, ODTP_CODE, COMP_CODE, BUYER_CODE, VEN_CODE, PO_PMT_CODE, PO_REQ_DATE, CCY_CODE, PTERM_CODE, DELY_CODE, XCHG_RATE, SVIA_CODE)"
+                + " SELECT 'TXPO000000' || i, 'Draft', 'PO01', 'TH01', 'B001', 'V001', 'NET30', '2027-04-01 00:00:00', 'THB', 'FOB', 'WH1', 1, 'SEA' FROM n");
+            string kept = Demo + "&ZZPanels.UID02808A.view_status=Page%3D2";
+            string next = Request(kept + "&ZZEventArgs=NEXT/VIEW&Txt_PORHDTM_PO_NO=THPO00000001");
+            string search = Request(kept + "&ZZEventArgs=LOOKUP/VIEW&Txt_Quick_Field=ZZLOOKUP_ANY_COLUMN&Txt_Quick_Lookup=TXPO");
+
+            Assert.Equal("THPO00000002", Field(next, "Txt_PORHDTM_PO_NO"));
+            Assert.Contains("<td>TXPO00000029</td>", next);
+            Assert.DoesNotContain("<td>TXPO00000021</td>", next);
+            Assert.Equal("Page=2", Field(next, "ZZPanels.UID02808A.view_status"));
+            Assert.Contains("<td>TXPO00000010</td>", search);
+            Assert.Equal("Page=1", Field(search, "ZZPanels.UID02808A.view_status"));
+        }
+
+        [Fact]
         public void ALinkOpensItsOrderOnTheFirstRequestOnly()
         {
             Assert.Equal("THPO00000002", Field(Request("ZZLiveBlock=DEMO&lnk_PORHDTM_PO_NO=THPO00000002"), "Txt_PORHDTM_PO_NO"));
