@@ -568,7 +568,7 @@ namespace Ixlelin.UserPanel
 
             QueryRows objQueryRows = new QueryRows(Trans);
             objQueryRows.CommandText = oZZQLite.SQLStatement;
-            objQueryRows.Top = 10;
+            objQueryRows.Top = objEventArgs.Top + 1;
             objQueryRows.Open();
             
             Wxf objWxf = new Wxf();
@@ -1028,6 +1028,7 @@ namespace Ixlelin.UserPanel
             objRetrieveEntity = new CriteriaRetrieve(typeof(PORHDTMEntity));
             objCondition = objRetrieveEntity.NewCondition();
             objCondition.Equals("PO_NO", _Entity.PO_NO);
+            _DataPermission.TABLE_NAME = "PORHDTM";
             _DataPermission.UpdateCondition(objCondition);
 
             EntityObject objEntity = Trans.RetrieveEntity(objRetrieveEntity);

@@ -95,9 +95,7 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "PO_NO";
 
                     _UID02808AV.ZZPanels["UID02808A", "lookup"] = _UID02808AV.ZZLookup;
-                    // Here the lookup text is stored as the column, not "PO_NO". ACTIVETAB then
-                    // restores that text as the web option.
-                    _UID02808AV.ZZPanels["UID02808A", "column"] = _UID02808AV.ZZLookup;
+                    _UID02808AV.ZZPanels["UID02808A", "column"] = "PO_NO";
                 }
             }
             else if (cDefined_Code == "PICKUP")
@@ -287,8 +285,8 @@ namespace Ixlelin.UserPanel
             }
             catch (LogisticException logis)
             {
-                // Business exceptions are shown to the user. Other exceptions are only traced, so
-                // the view gets no message for them.
+                // Business exceptions are shown to the user. Other exceptions are shown by their
+                // message.
                 _UID02808AV.Exceptions.Add(logis);
                 ZZTrace.Error(ZFILE_NAME, logis);
 
@@ -305,14 +303,16 @@ namespace Ixlelin.UserPanel
             }
             catch (Exception exp)
             {
+                _UID02808AV.Exceptions.Add(new LogisticException("UID02808A", exp.Message, ""));
                 ZZTrace.Error(ZFILE_NAME, exp);
 
                 try
                 {
                     Trans.RollBack();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    ZZTrace.Error(ZFILE_NAME, ex);
                 }
             }
             finally

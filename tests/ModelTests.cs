@@ -133,14 +133,20 @@ namespace UID02808A.Tests
         [Fact]
         public void SearchListsTheQueryRowsWithTheirKeyTokens()
         {
+            _Db.AddTwentyOrders();
+            UID02808AM model = _Db.Model("ADMIN");
             XEventArgs search = new XEventArgs();
             search.Data["T1"] = "PORHDTM.VEN_CODE";
             search.Data["V1"] = "V002";
+            XEventArgs twenty = new XEventArgs();
+            twenty.Top = 20;
 
-            UID02808AE result = _Db.Model("ADMIN").Search(search, new UID02808AE());
+            UID02808AE result = model.Search(search, new UID02808AE());
 
             Assert.Equal("THPO00000001", result.Wxf["PO_NO"]);
             Assert.Equal(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("PO_NO=THPO00000001")), result.Wxf.PK_DATA);
+            // The rows asked for, and one more, are listed: the 21st of 23 is last.
+            Assert.Equal("TXPO00000027", model.Search(twenty, new UID02808AE()).Wxf["PO_NO"]);
         }
 
         [Fact]

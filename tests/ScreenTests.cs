@@ -82,14 +82,20 @@ namespace UID02808A.Tests
             Assert.Equal("THPO00000001", Field(page, "Txt_PORHDTM_PO_NO"));
             Assert.Equal("V002", Field(page, "Txt_Quick_Lookup"));
             Assert.DoesNotContain("<td>SGIM00000001</td>", page);
+
+            // A search with no column chosen is on PO_NO, and returning to the tab keeps it so.
+            string lookup = Request(Demo + "&ZZEventArgs=LOOKUP/VIEW&Txt_Quick_Field=&Txt_Quick_Lookup=THPO00000002");
+            string back = Request(Demo + "&ZZEventArgs=ACTIVETAB&ZZPanels.UID02808A.XPO_NO=THPO00000002&ZZPanels.UID02808A.lookup=THPO00000002"
+                + "&ZZPanels.UID02808A.column=" + Field(lookup, "ZZPanels.UID02808A.column"));
+            Assert.Equal("THPO00000002", Field(back, "Txt_PORHDTM_PO_NO"));
+            Assert.Contains("<td>THPO00000002</td>", back);
+            Assert.DoesNotContain("<td>THPO00000001</td>", back);
         }
 
         [Fact]
         public void TheListKeepsItsPageWhenAButtonIsPressedAndASearchStartsOnTheFirst()
         {
-            _Db.Exec("WITH RECURSIVE n(i) AS (SELECT 10 UNION ALL SELECT i + 1 FROM n WHERE i < 29)"
-                + " INSERT INTO PORHDTM (PO_NO, ODTP_STATUS, ODTP_CODE, COMP_CODE, BUYER_CODE, VEN_CODE, PO_PMT_CODE, PO_REQ_DATE, CCY_CODE, PTERM_CODE, DELY_CODE, XCHG_RATE, SVIA_CODE)"
-                + " SELECT 'TXPO000000' || i, 'Draft', 'PO01', 'TH01', 'B001', 'V001', 'NET30', '2027-04-01 00:00:00', 'THB', 'FOB', 'WH1', 1, 'SEA' FROM n");
+            _Db.AddTwentyOrders();
             string kept = Demo + "&ZZPanels.UID02808A.view_status=Page%3D2";
             string next = Request(kept + "&ZZEventArgs=NEXT/VIEW&Txt_PORHDTM_PO_NO=THPO00000001");
             string search = Request(kept + "&ZZEventArgs=LOOKUP/VIEW&Txt_Quick_Field=ZZLOOKUP_ANY_COLUMN&Txt_Quick_Lookup=TXPO");
@@ -134,6 +140,11 @@ namespace UID02808A.Tests
             Assert.Equal("ADDNEW", Field(page, "ZZVIEW_STATUS_CODE"));
             Assert.Equal("3", _Db.Scalar("SELECT COUNT(*) FROM PORHDTM"));
             Assert.Equal("2", _Db.Scalar("SELECT LAST_NO FROM ZZHDKEY"));
+
+            // A failure of the database is shown, and the save is rolled back.
+            _Db.Exec("CREATE TRIGGER REFUSE BEFORE INSERT ON PORHDTM BEGIN SELECT RAISE(ABORT, 'The disk is full'); END");
+            Assert.Contains("The disk is full", Request(Demo + "&ZZVIEW_STATUS_CODE=ADDNEW&ZZEventArgs=ADDNEW/VIEW" + Filled));
+            Assert.Equal("3 2", _Db.Scalar("SELECT (SELECT COUNT(*) FROM PORHDTM) || ' ' || (SELECT LAST_NO FROM ZZHDKEY)"));
         }
 
         [Fact]
@@ -147,6 +158,11 @@ namespace UID02808A.Tests
             Assert.Contains("name=\"Txt_PORHDTM_COMP_CODE\" value=\"TH01\" readonly>", editing);
             Assert.Equal("PI-7", Field(saved, "Txt_PORHDTM_PO_PI_NO"));
             Assert.Equal("PI-7 ADMIN", _Db.Scalar("SELECT PO_PI_NO || ' ' || ZCHG_USER FROM PORHDTM WHERE PO_NO = 'THPO00000001'"));
+
+            // A logon with a security code may change only the orders stamped with it.
+            _Db.Exec("INSERT INTO ZZDATARIGHT (LOGON_ID, TABLE_NAME, SECURITY_CODE1) VALUES ('ADMIN', 'PORHDTM', 'S1')");
+            Assert.Contains("Not found PO_NO", Request(Demo + "&ZZVIEW_STATUS_CODE=UPDATE&ZZEventArgs=UPDATE/VIEW&Txt_PORHDTM_PO_NO=THPO00000001" + Filled));
+            Assert.Equal("PI-7", _Db.Scalar("SELECT PO_PI_NO FROM PORHDTM WHERE PO_NO = 'THPO00000001'"));
         }
 
         [Fact]

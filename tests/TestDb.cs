@@ -50,6 +50,16 @@ namespace UID02808A.Tests
             Environment.SetEnvironmentVariable("IXLELIN_DB", Path);
         }
 
+        /// <summary>
+        /// Adds the Draft orders TXPO00000010 to TXPO00000029, 23 orders in all.
+        /// </summary>
+        public void AddTwentyOrders()
+        {
+            Exec("WITH RECURSIVE n(i) AS (SELECT 10 UNION ALL SELECT i + 1 FROM n WHERE i < 29)"
+                + " INSERT INTO PORHDTM (PO_NO, ODTP_STATUS, ODTP_CODE, COMP_CODE, BUYER_CODE, VEN_CODE, PO_PMT_CODE, PO_REQ_DATE, CCY_CODE, PTERM_CODE, DELY_CODE, XCHG_RATE, SVIA_CODE)"
+                + " SELECT 'TXPO000000' || i, 'Draft', 'PO01', 'TH01', 'B001', 'V001', 'NET30', '2027-04-01 00:00:00', 'THB', 'FOB', 'WH1', 1, 'SEA' FROM n");
+        }
+
         public void Exec(string sql)
         {
             Scalar(sql);
