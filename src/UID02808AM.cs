@@ -157,7 +157,7 @@ namespace Ixlelin.UserPanel
 
             if (!Util.IsNullOrEmpty(_Entity.COMP_CODE))
             {
-                objRetrieveEntity = new CriteriaRetrieve(typeof(Ixlelin.Entity.ZNCOMPTMEntity));
+                objRetrieveEntity = new CriteriaRetrieve(typeof(ZNCOMPTMEntity));
                 objRetrieveEntity.Top = 1;
                 objCondition = objRetrieveEntity.NewCondition();
                 objCondition.Equals("COMP_CODE", _Entity.COMP_CODE);
@@ -171,7 +171,7 @@ namespace Ixlelin.UserPanel
                 }
                 else
                 {
-                    Ixlelin.Entity.ZNCOMPTMEntity objEntity = (Ixlelin.Entity.ZNCOMPTMEntity)objEntityContainer[0];
+                    ZNCOMPTMEntity objEntity = (ZNCOMPTMEntity)objEntityContainer[0];
                     if (objEntity.Verified)
                     {
                         _Entity.COMP_CODE = objEntity.COMP_CODE;
@@ -438,10 +438,10 @@ namespace Ixlelin.UserPanel
 
             //狀態檢查
                 //==== Change Lowlayer ====
-            CriteriaRetrieve objEntity1  = new CriteriaRetrieve(typeof(PORHDTMEntity));
-            objCondition = objEntity1.NewCondition();
+            CriteriaRetrieve objStatusRetrieve = new CriteriaRetrieve(typeof(PORHDTMEntity));
+            objCondition = objStatusRetrieve.NewCondition();
             objCondition.Equals("PO_NO", _Entity.PO_NO);
-            EntityObject oPORHDTMEntity = Trans.RetrieveEntity(objEntity1);
+            EntityObject oPORHDTMEntity = Trans.RetrieveEntity(objStatusRetrieve);
                 
             if (oPORHDTMEntity != null) 
             {
@@ -462,10 +462,7 @@ namespace Ixlelin.UserPanel
 
             foreach (UID02808AE obj in _Entitys)
             {
-                UID02808AE obj2;
-                obj2 = this.Verify(obj);
-
-                list.Add(obj2);
+                list.Add(this.Verify(obj));
             }
             return list;
         }
@@ -661,11 +658,10 @@ namespace Ixlelin.UserPanel
                     string zNAME = objEventArgs.Data["LOOKUP_COLUMN_NAME"];
                     string zDATA = objEventArgs.Data["LOOKUP_DATA"];
                     zNAME += ";";
-                    string COMP_CODE = zNAME;
-                    string[] s_COMP_CODEs = COMP_CODE.Split(';');
-                    for (int ii = 0; ii < s_COMP_CODEs.Length; ii++)
+                    string[] s_ATTRIBUTE_CODEs = zNAME.Split(';');
+                    for (int ii = 0; ii < s_ATTRIBUTE_CODEs.Length; ii++)
                     {
-                        string ATTRIBUTE_CODE = s_COMP_CODEs[ii];
+                        string ATTRIBUTE_CODE = s_ATTRIBUTE_CODEs[ii];
 
                         if (objEventArgs.Data.Count > 1) //Page_Query make () append
                         {
@@ -996,10 +992,10 @@ namespace Ixlelin.UserPanel
             _Entity.ATVT_CODE = "UPDATE";
 
                     //==== Change Highlayer ====
-            CriteriaRetrieve objEntity1 = new CriteriaRetrieve(typeof(PORHDTMEntity)); // Change
-            objCondition = objEntity1.NewCondition();
+            CriteriaRetrieve objStatusRetrieve = new CriteriaRetrieve(typeof(PORHDTMEntity)); // Change
+            objCondition = objStatusRetrieve.NewCondition();
             objCondition.Equals("PO_NO", _Entity.PO_NO);
-                EntityObject oPORHDTMEntity = Trans.RetrieveEntity(objEntity1);
+                EntityObject oPORHDTMEntity = Trans.RetrieveEntity(objStatusRetrieve);
 
             if (oPORHDTMEntity != null)
             {
@@ -1167,10 +1163,10 @@ namespace Ixlelin.UserPanel
             }
 
             //==== Change Highlayer ====
-            CriteriaRetrieve objEntity1 = new CriteriaRetrieve(typeof(PORHDTMEntity)); // Change
-            objCondition = objEntity1.NewCondition();
+            CriteriaRetrieve objStatusRetrieve = new CriteriaRetrieve(typeof(PORHDTMEntity)); // Change
+            objCondition = objStatusRetrieve.NewCondition();
             objCondition.Equals("PO_NO", _Entity.PO_NO);
-            EntityObject oPORHDTMEntity = Trans.RetrieveEntity(objEntity1);
+            EntityObject oPORHDTMEntity = Trans.RetrieveEntity(objStatusRetrieve);
 
             if (oPORHDTMEntity != null)
             {
@@ -1206,9 +1202,7 @@ namespace Ixlelin.UserPanel
                     List<EntityObject> objEntityContainer_PORDTLMEntity = Trans.RetrieveEntitys(objRetrieveEntity_PORDTLMEntity);
                     for (int k = 0; k < objEntityContainer_PORDTLMEntity.Count; k++)
                     {
-                        PORDTLMEntity objEntity_PORDTLMEntity = (PORDTLMEntity)objEntityContainer_PORDTLMEntity[k];
-
-                        Trans.DeleteEntity(objEntity_PORDTLMEntity);
+                        Trans.DeleteEntity(objEntityContainer_PORDTLMEntity[k]);
                     }
 
                     //刪除PORMITM
@@ -1220,9 +1214,7 @@ namespace Ixlelin.UserPanel
 
                     for (int l = 0; l < objEntityContainer_PORMITMEntity.Count; l++)
                     {
-                        PORMITMEntity objEntity_PORMITMEntity = (PORMITMEntity)objEntityContainer_PORMITMEntity[l];
-
-                        Trans.DeleteEntity(objEntity_PORMITMEntity);
+                        Trans.DeleteEntity(objEntityContainer_PORMITMEntity[l]);
                     }
                 }
                 else
@@ -1243,7 +1235,7 @@ namespace Ixlelin.UserPanel
         /// <summary>
         /// 使用者自訂的功能
         /// </summary>
-        public UID02808AE UserDefine(XEventArgs cMethod, UID02808AE _Entity)
+        public UID02808AE UserDefine(XEventArgs objEventArgs, UID02808AE _Entity)
         {
 
             objRetrieveEntity = new CriteriaRetrieve(typeof(PORHDTMEntity));
@@ -1254,8 +1246,7 @@ namespace Ixlelin.UserPanel
             EntityObject objEntity = Trans.RetrieveEntity(objRetrieveEntity);
             if (objEntity != null)
             {
-                PORHDTMEntity objPORHDTMEntity = (PORHDTMEntity)objEntity;
-                if (objPORHDTMEntity.Verified)
+                if (objEntity.Verified)
                 {
                 }
             }

@@ -330,7 +330,6 @@ namespace Ixlelin.UserPanel
             // values out of it.
             _UID02808AV.OnInit(objHttpContext);
 
-            DbName = _UID02808AV.DbName;
             this.DbName = _UID02808AV.DbName;
             this.ZZEventArgs = _UID02808AV.ZZEventArgs;
             this.ZZVIEW_STATUS_CODE = _UID02808AV.ZZVIEW_STATUS_CODE;
